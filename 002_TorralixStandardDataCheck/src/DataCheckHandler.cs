@@ -218,9 +218,8 @@ namespace Torralix.StandardDataCheck
         }
 
         /// <summary>
-        /// Only partner and deposit rows are supported. Any other type throws, and so does
-        /// CheckHeader before the first data row is read, so a KBBRendelkezo file fails with
-        /// NotImplementedException.
+        /// Partner, deposit and authorised-person rows are supported. Any other type throws, and so
+        /// does CheckHeader before the first data row is read.
         /// </summary>
         private IEntity GetKbbEntity(ImportItem[] inputRow)
         {
@@ -234,6 +233,10 @@ namespace Torralix.StandardDataCheck
 
                 case FileLoadTypeEnum.KBBDeposit:
                     retVal = GetKBBDeposit(inputRow);
+                    break;
+
+                case FileLoadTypeEnum.KBBRendelkezo:
+                    retVal = GetKBBRendelkezo(inputRow.Select(s => s.Item).ToArray());
                     break;
 
                 default:
@@ -256,6 +259,10 @@ namespace Torralix.StandardDataCheck
 
                 case FileLoadTypeEnum.KBBDeposit:
                     CheckKBBDepositHeader(inputRow);
+                    break;
+
+                case FileLoadTypeEnum.KBBRendelkezo:
+                    CheckKBBRendelkezoHeader(inputRow);
                     break;
 
                 default:
@@ -323,6 +330,26 @@ namespace Torralix.StandardDataCheck
                     "Pénzmosás miatti zárolt összeg",
                     "Szerződéses kötelezettség fedezeteként zárolt összeg",
                     "Egyéb zárolt összeg",
+                };
+
+            CheckHeader(inputRow, header);
+        }
+
+        private void CheckKBBRendelkezoHeader(ImportItem[] inputRow)
+        {
+            // The authorised-persons header in column order.
+            string[] header = new string[] {
+                    "KBB azonosító" ,
+                    "Rendelkezés módja",
+                    "Név",
+                    "Születési név",
+                    "Anyja neve",
+                    "Születési idő",
+                    "Születési hely",
+                    "Irányítószám",
+                    "Település",
+                    "Cím",
+                    "Telefonszám",
                 };
 
             CheckHeader(inputRow, header);
@@ -738,8 +765,7 @@ namespace Torralix.StandardDataCheck
         }
 
         /// <summary>
-        /// Parses a row for the KBBRendelkezo type and counts it against its partner. It is not
-        /// reachable from GetKbbEntity.
+        /// Parses a row for the KBBRendelkezo type and counts it against its partner.
         /// </summary>
         private IEntity GetKBBRendelkezo(string[] inputRow)
         {
@@ -2086,7 +2112,7 @@ namespace Torralix.StandardDataCheck
         /// The main sink for log entries. The row and column may be null for file-wide or
         /// cross-partner findings.
         /// </summary>
-        private void AddDataImportLogEntry(DataCheckType type, string messageType, string message, string kbb, int? rownum, int? columnNum = null, string error = null, string expected = null)
+        private void AddDataImportLogEntry(DataCheckType type, string messageType, string message, string kbb, int? rownum = null, int? columnNum = null, string error = null, string expected = null)
         {
             errors.Add(new DataCheckError()
             {

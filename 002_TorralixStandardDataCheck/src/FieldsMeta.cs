@@ -6,7 +6,8 @@ using System.Linq;
 namespace Torralix.StandardDataCheck
 {
     /// <summary>
-    /// Column layout for the customer (KBBPartner) and deposit (KBBDeposit) delivery files. Each
+    /// Column layout for the customer (KBBPartner), deposit (KBBDeposit) and authorised-persons
+    /// (KBBRendelkezo) delivery files. Each
     /// column is keyed by its name constant within a file type and a section. Only the
     /// DetailedMetaSection.NotSet section is built, so lookups for any other section throw
     /// KeyNotFoundException.
@@ -100,7 +101,8 @@ namespace Torralix.StandardDataCheck
         /// file, and the lookups below depend on it. The order in which columns are added does not
         /// matter. For example, DepositAcceptPlaceCodeCode is added with Order 7, before
         /// DepositAcceptPlaceCode with Order 8, and only Order decides their positions. Orders
-        /// should stay unique and unbroken: 1..28 for partners and 1..16 for deposits.
+        /// should stay unique and unbroken: 1..28 for partners, 1..16 for deposits and 1..11 for
+        /// authorised persons.
         /// </summary>
         public FieldsMeta(long kbbVersion)
         {
@@ -108,11 +110,13 @@ namespace Torralix.StandardDataCheck
 
             Fields[FileLoadTypeEnum.KBBPartner] = new Dictionary<DetailedMetaSection, Dictionary<string, MetaField>>();
             Fields[FileLoadTypeEnum.KBBDeposit] = new Dictionary<DetailedMetaSection, Dictionary<string, MetaField>>();
+            Fields[FileLoadTypeEnum.KBBRendelkezo] = new Dictionary<DetailedMetaSection, Dictionary<string, MetaField>>();
 
             // The chained assignment stores the new inner dictionary in Fields and keeps a local
             // reference to it for the Add calls below.
             var fldsKbbPartner = Fields[FileLoadTypeEnum.KBBPartner][DetailedMetaSection.NotSet] = new Dictionary<string, MetaField>();
             var fldsKbbDeposit = Fields[FileLoadTypeEnum.KBBDeposit][DetailedMetaSection.NotSet] = new Dictionary<string, MetaField>();
+            var fldsKbbRendelkezo = Fields[FileLoadTypeEnum.KBBRendelkezo][DetailedMetaSection.NotSet] = new Dictionary<string, MetaField>();
 
             fldsKbbPartner.Add(KbbPartnerKBB, new MetaField(FileLoadTypeEnum.KBBPartner, DetailedMetaSection.NotSet, KbbPartnerKBB, "KBB azonosító", 1, 30, textType: true));
             fldsKbbPartner.Add(KbbPartnerTypeId, new MetaField(FileLoadTypeEnum.KBBPartner, DetailedMetaSection.NotSet, KbbPartnerTypeId, "Típus1", 2, 1, textType: true));
@@ -163,7 +167,17 @@ namespace Torralix.StandardDataCheck
             fldsKbbDeposit.Add(KbbDepositSzerzodesesKotelezettsegFedezetenkentZaroltOsszeg, new MetaField(FileLoadTypeEnum.KBBDeposit, DetailedMetaSection.NotSet, KbbDepositSzerzodesesKotelezettsegFedezetenkentZaroltOsszeg, "Szerződéses kötelezettség fedezeteként zárolt összeg", 15, 28, 28, 2));
             fldsKbbDeposit.Add(KbbDepositEgyebZaroltOsszeg, new MetaField(FileLoadTypeEnum.KBBDeposit, DetailedMetaSection.NotSet, KbbDepositEgyebZaroltOsszeg, "Egyéb zárolt összeg", 16, 28, 28, 2));
 
-
+            fldsKbbRendelkezo.Add(KbbRendelkezoKBB, new MetaField(FileLoadTypeEnum.KBBRendelkezo, DetailedMetaSection.NotSet, KbbRendelkezoKBB, "KBB azonosító", 1, 30, textType: true));
+            fldsKbbRendelkezo.Add(KbbRendelkezoRendelkezesModja, new MetaField(FileLoadTypeEnum.KBBRendelkezo, DetailedMetaSection.NotSet, KbbRendelkezoRendelkezesModja, "Rendelkezés módja", 2, 100, textType: true));
+            fldsKbbRendelkezo.Add(KbbRendelkezoName, new MetaField(FileLoadTypeEnum.KBBRendelkezo, DetailedMetaSection.NotSet, KbbRendelkezoName, "Név", 3, 100, textType: true));
+            fldsKbbRendelkezo.Add(KbbRendelkezoPreviousName, new MetaField(FileLoadTypeEnum.KBBRendelkezo, DetailedMetaSection.NotSet, KbbRendelkezoPreviousName, "Születési név", 4, 100, textType: true));
+            fldsKbbRendelkezo.Add(KbbRendelkezoMotherName, new MetaField(FileLoadTypeEnum.KBBRendelkezo, DetailedMetaSection.NotSet, KbbRendelkezoMotherName, "Anyja neve", 5, 100, textType: true));
+            fldsKbbRendelkezo.Add(KbbRendelkezoBirthDate, new MetaField(FileLoadTypeEnum.KBBRendelkezo, DetailedMetaSection.NotSet, KbbRendelkezoBirthDate, "Születési idő", 6, 10, textType: false));
+            fldsKbbRendelkezo.Add(KbbRendelkezoBirthPlace, new MetaField(FileLoadTypeEnum.KBBRendelkezo, DetailedMetaSection.NotSet, KbbRendelkezoBirthPlace, "Születési hely", 7, 60, textType: true));
+            fldsKbbRendelkezo.Add(KbbRendelkezoZipcode, new MetaField(FileLoadTypeEnum.KBBRendelkezo, DetailedMetaSection.NotSet, KbbRendelkezoZipcode, "Irányítószám", 8, 10, textType: true));
+            fldsKbbRendelkezo.Add(KbbRendelkezoTown, new MetaField(FileLoadTypeEnum.KBBRendelkezo, DetailedMetaSection.NotSet, KbbRendelkezoTown, "Település", 9, 40, textType: true));
+            fldsKbbRendelkezo.Add(KbbRendelkezoAddress, new MetaField(FileLoadTypeEnum.KBBRendelkezo, DetailedMetaSection.NotSet, KbbRendelkezoAddress, "Cím", 10, 100, textType: true));
+            fldsKbbRendelkezo.Add(KbbRendelkezoPhone, new MetaField(FileLoadTypeEnum.KBBRendelkezo, DetailedMetaSection.NotSet, KbbRendelkezoPhone, "Telefonszám", 11, 20, textType: true));
 
             // Created empty here. SortedList keeps its int keys in ascending order.
             FieldWidths = new Dictionary<FileLoadTypeEnum, Dictionary<DetailedMetaSection, SortedList<int, int>>>();
