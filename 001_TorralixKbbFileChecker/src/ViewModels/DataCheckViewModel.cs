@@ -18,6 +18,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
 using Torralix.KbbFileChecker.Base;
+using Resources = Torralix.StandardDataCheck.Resources;
 
 namespace Torralix.KbbFileChecker.ViewModels
 {
@@ -391,13 +392,21 @@ namespace Torralix.KbbFileChecker.ViewModels
                 dataCheckingDialog.Message.Text = "Ügyfél fájl ellenőrzés ...";
                 // Partner and deposit files must both be loaded into the handler before
                 // ComplexCheck, because the cross-file check works on what both loads collected.
-                await Task.Run(() => LoadFile(KbbPartnerFilePath, FileLoadTypeEnum.Partner));
+                await Task.Run(() => LoadFile(KbbPartnerFilePath, FileLoadTypeEnum.KBBPartner));
                 DataCheckResultText = $"{DateTime.Now}: Ügyfél fájl ellenőrzés vége ... {Environment.NewLine}{DataCheckResultText}";
 
                 DataCheckResultText = $"{DateTime.Now}: Betét fájl ellenőrzés indítása ... {Environment.NewLine}{DataCheckResultText}";
                 dataCheckingDialog.Message.Text = "Betét fájl ellenőrzés ...";
-                await Task.Run(() => LoadFile(KbbDepositFilePath, FileLoadTypeEnum.Deposit));
+                await Task.Run(() => LoadFile(KbbDepositFilePath, FileLoadTypeEnum.KBBDeposit));
                 DataCheckResultText = $"{DateTime.Now}: Betét fájl ellenőrzés vége ... {Environment.NewLine}{DataCheckResultText}";
+
+                if (KbbRendelkezoFilePathRight)
+                {
+                    DataCheckResultText = $"{DateTime.Now}: Rendelkező fájl ellenőrzés indítása ... {Environment.NewLine}{DataCheckResultText}";
+                    dataCheckingDialog.Message.Text = "Rendelkező fájl ellenőrzés ...";
+                    await Task.Run(() => LoadFile(KbbRendelkezoFilePath, FileLoadTypeEnum.KBBRendelkezo));
+                    DataCheckResultText = $"{DateTime.Now}: Rendelkező fájl ellenőrzés vége ... {Environment.NewLine}{DataCheckResultText}";
+                }
 
                 DataCheckResultText = $"{DateTime.Now}: Ügyfél és Betét complex ellenőrzés indítása ... {Environment.NewLine}{DataCheckResultText}";
                 dataCheckingDialog.Message.Text = "Complex ellenőrzés ...";
@@ -526,8 +535,8 @@ namespace Torralix.KbbFileChecker.ViewModels
 
         private void GenerateReportExecute()
         {
-
-         }
+            GeneratePdfReport(new FileInfo(KbbPartnerFilePathRight ? KbbPartnerFilePath : KbbDepositFilePath));
+        }
 
         private bool CanGenerateReportExecute()
         {

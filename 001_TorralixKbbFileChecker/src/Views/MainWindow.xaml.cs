@@ -1,0 +1,12 @@
+using System.Windows;
+
+namespace Torralix.KbbFileChecker.Views
+{
+    public partial class MainWindow : Window
+    {
+        public MainWindow()
+        {
+            InitializeComponent();
+        }
+    }
+}
