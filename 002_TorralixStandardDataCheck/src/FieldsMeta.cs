@@ -7,10 +7,9 @@ namespace Torralix.StandardDataCheck
 {
     /// <summary>
     /// Column layout for the customer (KBBPartner), deposit (KBBDeposit) and authorised-persons
-    /// (KBBRendelkezo) delivery files. Each
-    /// column is keyed by its name constant within a file type and a section. Only the
-    /// DetailedMetaSection.NotSet section is built, so lookups for any other section throw
-    /// KeyNotFoundException.
+    /// (KBBRendelkezo) delivery files. Each column is keyed by its name constant within a file type
+    /// and a section. Only the DetailedMetaSection.NotSet section is built, so lookups for any other
+    /// section throw KeyNotFoundException.
     /// </summary>
     public class FieldsMeta
     {
