@@ -17,11 +17,6 @@ namespace Torralix.StandardDataCheck.Tests
             return Assert.Single(entries, e => e.messageType == messageType && e.KBB == kbb);
         }
 
-        static void NoErrors(List<DataCheckError> entries)
-        {
-            Assert.DoesNotContain(entries, e => e.Type == DataCheckType.Error);
-        }
-
         [Fact]
         public void CustomerFileReportsTheRowAndColumnOfAnEmptyRequiredField()
         {
