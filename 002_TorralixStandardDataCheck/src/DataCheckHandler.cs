@@ -376,7 +376,7 @@ namespace Torralix.StandardDataCheck
                     // ERR028 entry, keyed by the expected title.
                     if (inputRow[numHeader].Item != header[numHeader])
                     {
-                        AddDataImportErrorLogEntry("ERR028 " + header[numHeader], string.Format(Messages.ERR028, inputRow[numHeader].Item, header[numHeader]), inputRow.Select(s => s.Item).ToArray(), 0, null);
+                        AddDataImportErrorLogEntry("ERR028 " + header[numHeader], string.Format(Messages.ERR028, inputRow[numHeader].Item, header[numHeader]), inputRow.Select(s => s.Item).ToArray(), numHeader, null);
                     }
                 }
             }

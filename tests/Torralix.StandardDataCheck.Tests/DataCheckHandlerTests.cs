@@ -78,6 +78,8 @@ namespace Torralix.StandardDataCheck.Tests
             Assert.Equal("A fejléc oszlopszáma nem megfelelő, elvárt oszlopszám: 28.", count.Message);
             var title = Single(handler.RendelkezoErrors, "ERR028 Telefonszám", "KBB azonosító");
             Assert.Equal("A fejléc Telefon oszlopneve nem megfelelő, elvárt oszlopnév: Telefonszám.", title.Message);
+            Assert.Equal(11, title.ColumnNumber);
+            Assert.Equal("Telefon", title.ErrorValue);
         }
 
         [Fact]
