@@ -33,6 +33,7 @@ namespace Torralix.StandardDataCheck
         private int currentRowNumber = 0;
         private Boolean EOS = false;
         private Boolean EOL = false;
+        private Boolean afterSeparator = false;
         private char[] buffer = new char[4096];
         private int pos = 0, length = 0;
         private char separator;
@@ -108,6 +109,8 @@ namespace Torralix.StandardDataCheck
                 EOL = false;
                 return null;
             }
+            bool followsSeparator = afterSeparator;
+            afterSeparator = false;
             bool isQuoted = false;
             bool valueBegin = true;
             bool justCommitedQuote = false;
@@ -117,15 +120,16 @@ namespace Torralix.StandardDataCheck
                 var nextChar = GetNextChar(true);
                 if (EOS)
                 {
-                    // At end of stream an empty trailing value is dropped, so "a," yields one
-                    // item, not two.
-                    return (b.Length > 0) ? new ImportItem() { Item = b.ToString(), Quoted = isQuoted } : null;
+                    // At end of stream a value after a separator is kept even when empty, so "a,"
+                    // yields two items.
+                    return (b.Length > 0 || followsSeparator) ? new ImportItem() { Item = b.ToString(), Quoted = isQuoted } : null;
                     //nothing or value or null after last separator                   
                 }
                 // Inside quotes a separator is ordinary text until the closing quote has been
                 // seen.
                 if ((justCommitedQuote || !isQuoted) && nextChar == separator) // if this is an unqouted value or just after quoted one, then separator is... a separator
                 {
+                    afterSeparator = true;
                     return new ImportItem() { Item = b.ToString(), Quoted = isQuoted };
                 }
                 // A line end inside an open quoted value is kept as text, so quoted values may

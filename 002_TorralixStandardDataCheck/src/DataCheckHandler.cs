@@ -36,10 +36,9 @@ namespace Torralix.StandardDataCheck
         /// </summary>
         Regex decimalPattern = new Regex(@"(^-?[0-9][0-9]*\.?[0-9]?[0-9]?$)");
         /// <summary>
-        /// The separator positions use '.', which matches any character, so "2020-01-31" and
-        /// "2020.01.31" both pass. The year must come first with four digits.
+        /// Accepts yyyy.MM.dd with literal dots, so "2020.01.31" passes and "2020-01-31" does not.
         /// </summary>
-        Regex dateTimePattern = new Regex(@"(^[0-9]{4}.[0-9]{2}.[0-9]{2}$)");
+        Regex dateTimePattern = new Regex(@"(^[0-9]{4}\.[0-9]{2}\.[0-9]{2}$)");
         /// <summary>
         /// Accepts one of H, L, A or K followed by exactly three digits, or the two literal codes
         /// E000 and N000. For example, "H123" passes and "H12" fails.
@@ -681,9 +680,9 @@ namespace Torralix.StandardDataCheck
             if (!CheckStringValue(inputRow, FieldsMeta.KbbDepositAccountNumber, true)) hasSyntaxError = true;
 
             var depositTypeCode = inputRow[FieldsMeta.GetFieldPositionBy(currentFileLoadType, currentSectionInDetailedFile, FieldsMeta.KbbDepositProductTypeId)];
-            // This is a substring test against "BOKTN". Product type codes contained in that
-            // string require a deal ID, and a missing one gives ERR026.
-            if ("BOKTN".Contains(depositTypeCode))
+            // This is a substring test of the upper-cased code against "BOKTN". Product type codes
+            // contained in that string require a deal ID, and a missing one gives ERR026.
+            if ("BOKTN".Contains(depositTypeCode.ToUpper()))
             {
                 WarnkDepositDealID(inputRow, FieldsMeta.KbbDepositDealID);
             }
@@ -1395,7 +1394,7 @@ namespace Torralix.StandardDataCheck
 
         /// <summary>
         /// Companies need either a registration number or a company registration number, except for
-        /// subtype Z. The ERR030 column points at the registration number field.
+        /// subtype Z. The ERR030 column points at the company registration number field.
         /// </summary>
         private bool CheckPartnerCompanyRegistrationNumber(ImportKBBPartner partner)
         {
@@ -1408,7 +1407,7 @@ namespace Torralix.StandardDataCheck
                 && string.IsNullOrEmpty(partner.RegistrationNumber)
                 && string.IsNullOrEmpty(partner.CompanyRegistrationNumber))
             {
-                var lineIndex = this.FieldsMeta.GetFieldPositionBy(this.currentFileLoadType, this.currentSectionInDetailedFile, FieldsMeta.KbbPartnerRegistrationNumber);
+                var lineIndex = this.FieldsMeta.GetFieldPositionBy(this.currentFileLoadType, this.currentSectionInDetailedFile, FieldsMeta.KbbPartnerCompanyRegistrationNumber);
                 AddDataImportLogEntry(DataCheckType.Error, "ERR030 " + fieldCompanyRegistrationNumber, Messages.ERR030, partner.KBB, partner.RowInSourceFile, lineIndex + 1);
                 retVal = false;
             }
@@ -1676,7 +1675,7 @@ namespace Torralix.StandardDataCheck
 
         /// <summary>
         /// Subtypes O, H, G, A and L belong only to type M, and V, N and Z only to type C. A
-        /// mismatch gets ERR021 or ERR022, reported at the registration number column.
+        /// mismatch gets ERR021 or ERR022, reported at the subtype column.
         /// </summary>
         private bool CheckPartnerType(ImportKBBPartner partner)
         {
@@ -1688,8 +1687,8 @@ namespace Torralix.StandardDataCheck
             if (this.partnerSubTypes.Any(x => x.Id == partner.SubTypeId && privatePerson.Contains(x.Code))
                    && this.partnerTypes.FirstOrDefault(x => x.Id == partner.TypeId)?.Code != "M")
             {
-                var fieldRegistrationNumber = this.FieldsMeta.GetFieldPositionBy(this.currentFileLoadType, this.currentSectionInDetailedFile, FieldsMeta.KbbPartnerRegistrationNumber);
-                AddDataImportLogEntry(DataCheckType.Error, "ERR021", Messages.ERR021, partner.KBB, partner.RowInSourceFile, fieldRegistrationNumber + 1);
+                var fieldSubType = this.FieldsMeta.GetFieldPositionBy(this.currentFileLoadType, this.currentSectionInDetailedFile, FieldsMeta.KbbPartnerSubTypeId);
+                AddDataImportLogEntry(DataCheckType.Error, "ERR021", Messages.ERR021, partner.KBB, partner.RowInSourceFile, fieldSubType + 1);
                 retVal = false;
             }
 
@@ -1697,8 +1696,8 @@ namespace Torralix.StandardDataCheck
             if (this.partnerSubTypes.Any(x => x.Id == partner.SubTypeId && company.Contains(x.Code))
                    && this.partnerTypes.FirstOrDefault(x => x.Id == partner.TypeId)?.Code != "C")
             {
-                var fieldRegistrationNumber = this.FieldsMeta.GetFieldPositionBy(this.currentFileLoadType, this.currentSectionInDetailedFile, FieldsMeta.KbbPartnerRegistrationNumber);
-                AddDataImportLogEntry(DataCheckType.Error, "ERR022", Messages.ERR022, partner.KBB, partner.RowInSourceFile, fieldRegistrationNumber + 1);
+                var fieldSubType = this.FieldsMeta.GetFieldPositionBy(this.currentFileLoadType, this.currentSectionInDetailedFile, FieldsMeta.KbbPartnerSubTypeId);
+                AddDataImportLogEntry(DataCheckType.Error, "ERR022", Messages.ERR022, partner.KBB, partner.RowInSourceFile, fieldSubType + 1);
                 retVal = false;
             }
 

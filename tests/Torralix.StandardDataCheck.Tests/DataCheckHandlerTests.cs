@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using Torralix.StandardDataCheck.Enums;
 using Xunit;
 using static Torralix.StandardDataCheck.Tests.KbbFiles;
 
@@ -109,6 +111,7 @@ namespace Torralix.StandardDataCheck.Tests
                 Partner("K7", "0", (4, Q("Kiss " + new string('a', 96)))),
                 Partner("K8", "0", (20, "Fő utca 1.")),
                 Partner("K9", "0", (8, Q("1980.01.02"))),
+                Partner("K10", "0", (8, "1980-05-01")),
             }, new string[0]);
 
             Single(handler.PartnerErrors, "ERR009 Cím", "K1");
@@ -120,6 +123,7 @@ namespace Torralix.StandardDataCheck.Tests
             Assert.Equal("100", Single(handler.PartnerErrors, "ERR019 Név", "K7").ExpectedValue);
             Single(handler.PartnerErrors, "ERR020 Cím", "K8");
             Single(handler.PartnerErrors, "ERR025 Születési idő/alapítás ideje", "K9");
+            Assert.Equal(8, Single(handler.PartnerErrors, "ERR015 Születési idő/alapítás ideje", "K10").ColumnNumber);
         }
 
         [Fact]
@@ -135,7 +139,8 @@ namespace Torralix.StandardDataCheck.Tests
                 Partner("K6", "0", (17, Q("AT")), (18, Q("0123")), (19, Q("Wien"))),
             }, new string[0]);
 
-            Single(handler.PartnerErrors, "ERR021", "K1");
+            Assert.Equal(3, Single(handler.PartnerErrors, "ERR021", "K1").ColumnNumber);
+            Assert.Equal(14, Single(handler.PartnerErrors, "ERR030 Nyilvántartási szám", "K1").ColumnNumber);
             Single(handler.PartnerErrors, "ERR022", "K2");
             Single(handler.PartnerErrors, "ERR029", "K3");
             Assert.Equal(18, Single(handler.PartnerErrors, "WAR010 Irányítószám", "K4").ColumnNumber);
@@ -173,12 +178,13 @@ namespace Torralix.StandardDataCheck.Tests
                     Deposit("K1", "100.00", "A1", (13, "5"), (14, "60"), (15, "30"), (16, "20")),
                     Deposit("K1", "1900.00", "A2", (6, Q("B")), (4, Q(""))),
                     Deposit("K2", "100.00", "A3", (13, "5"), (14, "60"), (15, "30"), (16, "15")),
+                    Deposit("K1", "0", "A4", (6, Q("b")), (4, Q(""))),
                 });
 
             var blocked = Single(handler.DepositErrors, "ERR018", "K1");
             Assert.Equal(2, blocked.RowNumber);
             Assert.Equal(14, blocked.ColumnNumber);
-            Assert.Equal(3, Single(handler.DepositErrors, "ERR026", "K1").RowNumber);
+            Assert.Equal(new int?[] { 3, 5 }, handler.DepositErrors.Where(e => e.messageType == "ERR026").Select(e => e.RowNumber));
             Assert.DoesNotContain(handler.DepositErrors, e => e.KBB == "K2");
         }
 
@@ -231,6 +237,12 @@ namespace Torralix.StandardDataCheck.Tests
             var warning = Assert.Single(handler.PartnerErrors);
             Assert.Equal("WAR005 Születési név", warning.messageType);
             Assert.Equal("Kiss\"Anna;Bt", warning.ErrorValue);
+
+            var withoutLineEnd = files.Write("001KBBRendelkezo20261214.csv", new[] { RendelkezoHeader, Rendelkezo("K077", (11, Q(""))) });
+            var bytes = File.ReadAllBytes(withoutLineEnd);
+            File.WriteAllBytes(withoutLineEnd, bytes.Take(bytes.Length - 2).ToArray());
+            handler.CheckFile(withoutLineEnd, FileLoadTypeEnum.KBBRendelkezo);
+            Assert.Equal("ERR006", Assert.Single(handler.RendelkezoErrors).messageType);
         }
     }
 }
