@@ -96,19 +96,20 @@ namespace Torralix.StandardDataCheck
             _separator = separator;
             _qualifier = qualifier;
             _hasHeaderRow = hasHeaderRow;
-            
-            // If no headers in the file, return them
-            _returnColumns = !hasHeaderRow;
 
             // The first row gives the column count and names. Without a header row it is a data
-            // row, and _returnColumns makes GetNextRow hand it out again as the first record.
-            _columns = GetNextRow();
+            // row, and _returnColumns makes GetNextRow hand it out again as the first record. An
+            // empty file gives no columns and no record.
+            _columns = GetNextRow() ?? new string[0];
             _columnTypes = new int[_columns.Length];
+
+            // If no headers in the file, return them
+            _returnColumns = !hasHeaderRow && _columns.Length > 0;
 
             for (int i = 0; i < _columns.Length; i++)
             {
-                // Is column header type specified?
-                if (_columns[i].Contains(":"))
+                // Is column header type specified? A data row keeps its colons.
+                if (hasHeaderRow && _columns[i].Contains(":"))
                 {
                     // A header of the form "name:type" keeps only the name. Text after a second
                     // colon is ignored, and an unknown type falls back to string.
@@ -130,11 +131,19 @@ namespace Torralix.StandardDataCheck
             }
 
             // Lookups ignore case. Without a header row the keys are "0", "1", and so on. Add
-            // throws on duplicate names.
+            // throws on duplicate names, and the reader then closes its stream.
             _indexes = new Dictionary<string, int>(StringComparer.InvariantCultureIgnoreCase);
 
-            for (int i = 0; i < _columns.Length; i++)
-                _indexes.Add(hasHeaderRow ? _columns[i] : i.ToString(), i);
+            try
+            {
+                for (int i = 0; i < _columns.Length; i++)
+                    _indexes.Add(hasHeaderRow ? _columns[i] : i.ToString(), i);
+            }
+            catch (ArgumentException)
+            {
+                Close();
+                throw;
+            }
         }
 
         #region IDataReader Members
@@ -161,14 +170,16 @@ namespace Torralix.StandardDataCheck
 
             for (int i = 0; i < _columns.Length; i++)
             {
+                // Without a header row the columns are named like their lookup keys.
+                var name = _hasHeaderRow ? _columns[i] : i.ToString();
                 if (_columnTypes[i] == GenericReaderTypes.String)
-                    dt.Columns.Add(_columns[i], typeof(string));
+                    dt.Columns.Add(name, typeof(string));
                 else if (_columnTypes[i] == GenericReaderTypes.Decimal)
-                    dt.Columns.Add(_columns[i], typeof(decimal));
+                    dt.Columns.Add(name, typeof(decimal));
                 else if (_columnTypes[i] == GenericReaderTypes.Date)
-                    dt.Columns.Add(_columns[i], typeof(DateTime));
+                    dt.Columns.Add(name, typeof(DateTime));
                 else if (_columnTypes[i] == GenericReaderTypes.DateTime)
-                    dt.Columns.Add(_columns[i], typeof(DateTime));
+                    dt.Columns.Add(name, typeof(DateTime));
             }
 
             return dt;

@@ -361,7 +361,12 @@ namespace Torralix.StandardDataCheck
         /// </summary>
         private void CheckHeader(ImportItem[] inputRow, string[] header)
         {
-            if ((inputRow.Length - 2) != header.Length)
+            if (inputRow == null)
+            {
+                // An empty file has no header row at all.
+                AddDataImportLogEntry(DataCheckType.Error, "ERR027", string.Format(Messages.ERR027, header.Length), null, 1);
+            }
+            else if ((inputRow.Length - 2) != header.Length)
             {
                 // When the count is wrong, columns are not compared one by one, because the
                 // positions would no longer line up.
@@ -745,11 +750,11 @@ namespace Torralix.StandardDataCheck
                 if (this.complexCheckAttributesDir.ContainsKey(deposit.KBB))
                 {
                     this.complexCheckAttributesDir[deposit.KBB].NumOfDeposit++;
-                    this.complexCheckAttributesDir[deposit.KBB].DepositCapital += deposit.Capital;
-                    this.complexCheckAttributesDir[deposit.KBB].DepositInterest += deposit.Interest;
-                    this.complexCheckAttributesDir[deposit.KBB].DepositLakasceluHitelZaroltOsszeg += deposit.LakasceluHitelZaroltOsszeg;
-                    this.complexCheckAttributesDir[deposit.KBB].DepositPenzmosasMiattiZaroltOsszeg += deposit.PenzmosasMiattiZaroltOsszeg;
-                    this.complexCheckAttributesDir[deposit.KBB].DepositEgyebZaroltOsszeg += deposit.EgyebZaroltOsszeg;
+                    this.complexCheckAttributesDir[deposit.KBB].DepositCapital += deposit.Capital.GetValueOrDefault();
+                    this.complexCheckAttributesDir[deposit.KBB].DepositInterest += deposit.Interest.GetValueOrDefault();
+                    this.complexCheckAttributesDir[deposit.KBB].DepositLakasceluHitelZaroltOsszeg += deposit.LakasceluHitelZaroltOsszeg.GetValueOrDefault();
+                    this.complexCheckAttributesDir[deposit.KBB].DepositPenzmosasMiattiZaroltOsszeg += deposit.PenzmosasMiattiZaroltOsszeg.GetValueOrDefault();
+                    this.complexCheckAttributesDir[deposit.KBB].DepositEgyebZaroltOsszeg += deposit.EgyebZaroltOsszeg.GetValueOrDefault();
                     // The deposit is kept in the list for the duplicate and product-type checks in
                     // ComplexCheck.
                     this.complexCheckAttributesDir[deposit.KBB].Deposits.Add(deposit);
