@@ -559,7 +559,7 @@ namespace Torralix.KbbFileChecker.ViewModels
             var filename = Path.GetFileName(value);
             // Accepts three digits, then the type word, then eight digits and the extension,
             // ignoring case, e.g. 001KBBUgyfel12345678.csv for fileType "KBBUgyfel".
-            var re = new Regex("^[0-9]{3}" + fileType + "[0-9]{8}.csv$", RegexOptions.IgnoreCase);
+            var re = new Regex("^[0-9]{3}" + fileType + "[0-9]{8}\\.csv$", RegexOptions.IgnoreCase);
             Match m = re.Match(filename);
             return m.Success;
         }
@@ -574,12 +574,12 @@ namespace Torralix.KbbFileChecker.ViewModels
             DataCheckResultText = "\t\tHash file generálása (" + file.Name + ") ... " + Environment.NewLine + DataCheckResultText;
             // Existing output is never overwritten. If 001KBBUgyfel12345678.sha exists, the next
             // free name of the form 001KBBUgyfel12345678.1.sha, .2.sha, … is used.
-            var hashFilePath = string.Format(file.DirectoryName + "\\" + Path.GetFileNameWithoutExtension(file.Name) + ".sha");
+            var hashFilePath = file.DirectoryName + "\\" + Path.GetFileNameWithoutExtension(file.Name) + ".sha";
             int i = 0;
             while (File.Exists(hashFilePath))
             {
                 i++;
-                hashFilePath = string.Format($"{file.DirectoryName}\\{Path.GetFileNameWithoutExtension(file.Name)}.{i}.sha");
+                hashFilePath = $"{file.DirectoryName}\\{Path.GetFileNameWithoutExtension(file.Name)}.{i}.sha";
             }
             string hash;
             using (FileStream fileStream = file.OpenRead())
@@ -613,10 +613,15 @@ namespace Torralix.KbbFileChecker.ViewModels
                     }
                     else
                     {
-                        sha256.TransformBlock(buffer, 0, buffer.Length, buffer, 0);
+                        sha256.TransformBlock(buffer, 0, numberOfBytesRead, buffer, 0);
                     }
 
                     numberOfBytesProcessed += numberOfBytesRead;
+                }
+                // An empty stream gives no chunk, so its final block is processed here.
+                if (numberOfBytesProcessed == 0)
+                {
+                    sha256.TransformFinalBlock(buffer, 0, 0);
                 }
                 // BitConverter yields "AB-CD-…". Removing the dashes gives the 64-character
                 // upper-case hex form of the 32-byte SHA-256 digest.
@@ -638,20 +643,20 @@ namespace Torralix.KbbFileChecker.ViewModels
 
             // Outputs are named after the input, e.g. X.csv gives X_error_win1250.csv and
             // X_warning_win1250.csv, with .1, .2, … added before .csv when names are taken.
-            var errorCsvPath = string.Format(file.DirectoryName + "\\" + Path.GetFileNameWithoutExtension(file.Name) + "_error_win1250.csv");
-            var warningCsvPath = string.Format(file.DirectoryName + "\\" + Path.GetFileNameWithoutExtension(file.Name) + "_warning_win1250.csv");
+            var errorCsvPath = file.DirectoryName + "\\" + Path.GetFileNameWithoutExtension(file.Name) + "_error_win1250.csv";
+            var warningCsvPath = file.DirectoryName + "\\" + Path.GetFileNameWithoutExtension(file.Name) + "_warning_win1250.csv";
 
             int i = 0;
             while (File.Exists(errorCsvPath))
             {
                 i++;
-                errorCsvPath = string.Format($"{file.DirectoryName}\\{Path.GetFileNameWithoutExtension(file.Name)}_error_win1250.{i}.csv");
+                errorCsvPath = $"{file.DirectoryName}\\{Path.GetFileNameWithoutExtension(file.Name)}_error_win1250.{i}.csv";
             }
             i = 0;
             while (File.Exists(warningCsvPath))
             {
                 i++;
-                warningCsvPath = string.Format($"{file.DirectoryName}\\{Path.GetFileNameWithoutExtension(file.Name)}_warning_win1250.{i}.csv");
+                warningCsvPath = $"{file.DirectoryName}\\{Path.GetFileNameWithoutExtension(file.Name)}_warning_win1250.{i}.csv";
             }
             int countErrors;
             string selectMessageType;
@@ -737,17 +742,18 @@ namespace Torralix.KbbFileChecker.ViewModels
 
         private void GeneratePdfReport(FileInfo file)
         {
+            LocalReport report = null;
             try
             {
                 string directoryName = file.DirectoryName;
                 // The report name is kbbCheckRiport_ plus today's date in yyyy.MM.dd form,
                 // numbered .1, .2, … when a report for that day already exists.
-                string path = string.Format($"{Path.Combine(directoryName, "kbbCheckRiport")}_{DateTime.Today:yyyy.MM.dd}.pdf");
+                string path = $"{Path.Combine(directoryName, "kbbCheckRiport")}_{DateTime.Today:yyyy.MM.dd}.pdf";
                 int i = 0;
                 while (File.Exists(path))
                 {
                     i++;
-                    path = string.Format($"{Path.Combine(directoryName, "kbbCheckRiport")}_{DateTime.Today:yyyy.MM.dd}.{i}.pdf");
+                    path = $"{Path.Combine(directoryName, "kbbCheckRiport")}_{DateTime.Today:yyyy.MM.dd}.{i}.pdf";
                 }
                 DataCheckResultText = $"{DateTime.Now}: PDF riport generálása ({path}) ... {Environment.NewLine}{DataCheckResultText}";
                 // Height 8.5in and width 11in give a landscape letter-size page. Fonts are not
@@ -756,7 +762,7 @@ namespace Torralix.KbbFileChecker.ViewModels
                     mimeType, encoding, extension;
                 Warning[] warnings;
                 string[] streams;
-                LocalReport report = new LocalReport();
+                report = new LocalReport();
                 // The RDLC template is loaded from the Reports folder beside the executable, so it
                 // has to be deployed there.
                 report.ReportPath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) ?? "C:\\", @"Reports", @"KbbFileCheckReport.rdlc");
@@ -792,6 +798,7 @@ namespace Torralix.KbbFileChecker.ViewModels
             }
             catch (Exception ex)
             {
+                report?.Dispose();
                 // Report errors are caught here and not rethrown, so the pipeline still reports
                 // completion after a failed PDF.
                 DataCheckResultText = $"{DateTime.Now}: PDF riport generálása hibára futott. {Environment.NewLine}{ex.Message}{Environment.NewLine}{ex.StackTrace}";
