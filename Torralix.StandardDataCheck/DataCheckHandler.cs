@@ -401,8 +401,8 @@ namespace Torralix.StandardDataCheck
             decimal? parsedCompensationLimit = null;
             decimal? parsedDeduction = null;
             decimal? parsedConsolidatedSum = null;
-            long? parserKbbPartnerTypeId = null;
-            long? parserKbbPartnerSubTypeId = null;
+            long? parsedKbbPartnerTypeId = null;
+            long? parsedKbbPartnerSubTypeId = null;
             long? parsedKbbPartnerCountry = null;
             long? parsedKbbPartnerAdoilletoseg = null;
             long? parsedKbbPartnerSzemelyAzonositoOkmanyTipusId = null;
@@ -435,8 +435,8 @@ namespace Torralix.StandardDataCheck
 
             // Type and subtype are required codes. Their parsed Ids drive most of the rule checks
             // on the built partner.
-            if (!CheckPartnerType(inputRow, FieldsMeta.KbbPartnerTypeId, true, out parserKbbPartnerTypeId)) hasSyntaxError = true;
-            if (!CheckPartnerSubType(inputRow, FieldsMeta.KbbPartnerSubTypeId, true, out parserKbbPartnerSubTypeId)) hasSyntaxError = true;
+            if (!CheckPartnerType(inputRow, FieldsMeta.KbbPartnerTypeId, true, out parsedKbbPartnerTypeId)) hasSyntaxError = true;
+            if (!CheckPartnerSubType(inputRow, FieldsMeta.KbbPartnerSubTypeId, true, out parsedKbbPartnerSubTypeId)) hasSyntaxError = true;
 
             if (!CheckPartnerRegistrationNumberFormat(inputRow, FieldsMeta.KbbPartnerRegistrationNumber, false)) hasSyntaxError = true;
 
@@ -467,7 +467,7 @@ namespace Torralix.StandardDataCheck
 
             // A missing full company name is only a warning, and only when the type is the one
             // named "Cég".
-            if (parserKbbPartnerTypeId == this.partnerTypes.First(x => x.Name == "Cég").Id) WarnEmptyValue(inputRow, FieldsMeta.KbbPartnerCegTeljesNeve);
+            if (parsedKbbPartnerTypeId == this.partnerTypes.First(x => x.Name == "Cég").Id) WarnEmptyValue(inputRow, FieldsMeta.KbbPartnerCegTeljesNeve);
             WarnEmptyValue(inputRow, FieldsMeta.KbbPartnerBirthDate);
             // Tax residency and country are required. These calls log an error but do not set
             // hasSyntaxError.
@@ -499,8 +499,8 @@ namespace Torralix.StandardDataCheck
                 SyntaxError = hasSyntaxError,
 
                 KBB = inputRow[FieldsMeta.GetFieldPositionBy(this.currentFileLoadType, this.currentSectionInDetailedFile, FieldsMeta.KbbPartnerKBB)],
-                TypeId = parserKbbPartnerTypeId,
-                SubTypeId = parserKbbPartnerSubTypeId,
+                TypeId = parsedKbbPartnerTypeId,
+                SubTypeId = parsedKbbPartnerSubTypeId,
                 Name = inputRow[FieldsMeta.GetFieldPositionBy(this.currentFileLoadType, this.currentSectionInDetailedFile, FieldsMeta.KbbPartnerName)],
 
                 PreviousName = inputRow[FieldsMeta.GetFieldPositionBy(this.currentFileLoadType, this.currentSectionInDetailedFile, FieldsMeta.KbbPartnerPreviousName)],
@@ -689,15 +689,15 @@ namespace Torralix.StandardDataCheck
             // contained in that string require a deal ID, and a missing one gives ERR026.
             if ("BOKTN".Contains(depositTypeCode.ToUpper()))
             {
-                WarnkDepositDealID(inputRow, FieldsMeta.KbbDepositDealID);
+                ErrorEmptyDepositDealID(inputRow, FieldsMeta.KbbDepositDealID);
             }
 
-            var depositAcceptPlaceCodeCodeCode = inputRow[FieldsMeta.GetFieldPositionBy(currentFileLoadType, currentSectionInDetailedFile, FieldsMeta.KbbDepositDepositAcceptPlaceCodeCode)];
+            var depositAcceptPlaceCodeCode = inputRow[FieldsMeta.GetFieldPositionBy(currentFileLoadType, currentSectionInDetailedFile, FieldsMeta.KbbDepositDepositAcceptPlaceCodeCode)];
             // Codes starting with H or A also need the place name. The empty check comes first so
             // that First() has a character to read.
-            if (!string.IsNullOrEmpty(depositAcceptPlaceCodeCodeCode) && @"HA".Contains(depositAcceptPlaceCodeCodeCode.First()))
+            if (!string.IsNullOrEmpty(depositAcceptPlaceCodeCode) && @"HA".Contains(depositAcceptPlaceCodeCode.First()))
             {
-                WarnkDepositAcceptPlaceCode(inputRow, FieldsMeta.KbbDepositDepositAcceptPlaceCode);
+                ErrorEmptyDepositAcceptPlaceCode(inputRow, FieldsMeta.KbbDepositDepositAcceptPlaceCode);
             }
 
             // Widths are checked after all format checks, on the final values.
@@ -1429,7 +1429,7 @@ namespace Torralix.StandardDataCheck
             bool retVal = true;
 
             var fieldZipcode = this.FieldsMeta.GetFieldHungarianNameBy(this.currentFileLoadType, this.currentSectionInDetailedFile, FieldsMeta.KbbPartnerZipcode);
-            var lineIndexKbb = this.FieldsMeta.GetFieldPositionBy(this.currentFileLoadType, this.currentSectionInDetailedFile, FieldsMeta.KbbPartnerZipcode);
+            var lineIndexZipcode = this.FieldsMeta.GetFieldPositionBy(this.currentFileLoadType, this.currentSectionInDetailedFile, FieldsMeta.KbbPartnerZipcode);
 
             if (partner.Orszag.HasValue && this.countries.FirstOrDefault(c => c.Id == partner.Orszag)?.Code == "HU")
             {
@@ -1437,7 +1437,7 @@ namespace Torralix.StandardDataCheck
                 // present is checked for form.
                 if (!string.IsNullOrEmpty(partner.Zipcode) && !zipPattern.IsMatch(partner.Zipcode))
                 {
-                    AddDataImportLogEntry(DataCheckType.Error, $"ERR029", Messages.ERR029, partner.KBB, partner.RowInSourceFile, lineIndexKbb + 1);
+                    AddDataImportLogEntry(DataCheckType.Error, $"ERR029", Messages.ERR029, partner.KBB, partner.RowInSourceFile, lineIndexZipcode + 1);
                     retVal = false;
                 }
 
@@ -1446,7 +1446,7 @@ namespace Torralix.StandardDataCheck
                 // warnings only.
                 if (!string.IsNullOrEmpty(partner.Town) && partner.Town.ToLower().StartsWith("budapest") && !partner.Zipcode.StartsWith("1"))
                 {
-                    AddDataImportLogEntry(DataCheckType.Warning, "WAR010 " + fieldZipcode, Messages.WAR010, partner.KBB, partner.RowInSourceFile, lineIndexKbb + 1);
+                    AddDataImportLogEntry(DataCheckType.Warning, "WAR010 " + fieldZipcode, Messages.WAR010, partner.KBB, partner.RowInSourceFile, lineIndexZipcode + 1);
                 }
 
                 if (!string.IsNullOrEmpty(partner.Town) && !partner.Town.ToLower().StartsWith("budapest") && partner.Zipcode.StartsWith("1"))
@@ -1739,7 +1739,7 @@ namespace Torralix.StandardDataCheck
         /// Logs the ERR026 error when the deal ID is empty. It is called only for the product types
         /// selected in GetKBBDeposit.
         /// </summary>
-        private void WarnkDepositDealID(string[] inputRow, string fieldName)
+        private void ErrorEmptyDepositDealID(string[] inputRow, string fieldName)
         {
             var fieldIndex = FieldsMeta.GetFieldPositionBy(this.currentFileLoadType, this.currentSectionInDetailedFile, fieldName);
             string fieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(this.currentFileLoadType, this.currentSectionInDetailedFile, fieldName);
@@ -1753,7 +1753,7 @@ namespace Torralix.StandardDataCheck
         /// <summary>
         /// Logs the ERR031 error when the place name is empty.
         /// </summary>
-        private void WarnkDepositAcceptPlaceCode(string[] inputRow, string fieldName)
+        private void ErrorEmptyDepositAcceptPlaceCode(string[] inputRow, string fieldName)
         {
             var fieldIndex = FieldsMeta.GetFieldPositionBy(this.currentFileLoadType, this.currentSectionInDetailedFile, fieldName);
             string fieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(this.currentFileLoadType, this.currentSectionInDetailedFile, fieldName);
@@ -1778,8 +1778,8 @@ namespace Torralix.StandardDataCheck
 
             if (zarolasOsszeg > betetOsszeg)
             {
-                var lineIndexKbb = this.FieldsMeta.GetFieldPositionBy(this.currentFileLoadType, this.currentSectionInDetailedFile, FieldsMeta.KbbDepositPenzmosasMiattiZaroltOsszeg);
-                AddDataImportLogEntry(DataCheckType.Error, "ERR018", Messages.ERR018, deposit.KBB, deposit.RowInSourceFile, lineIndexKbb + 1);
+                var lineIndexZaroltOsszeg = this.FieldsMeta.GetFieldPositionBy(this.currentFileLoadType, this.currentSectionInDetailedFile, FieldsMeta.KbbDepositPenzmosasMiattiZaroltOsszeg);
+                AddDataImportLogEntry(DataCheckType.Error, "ERR018", Messages.ERR018, deposit.KBB, deposit.RowInSourceFile, lineIndexZaroltOsszeg + 1);
                 retVal = false;
             }
 
@@ -1802,41 +1802,41 @@ namespace Torralix.StandardDataCheck
             var tokedifference = Math.Abs(partnerDeposit.Value.PartnerSumCapital.GetValueOrDefault() - partnerDeposit.Value.DepositCapital.GetValueOrDefault());
             if ((tokedifference > (decimal)5.00))
             {
-                string intraFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBPartner, this.currentSectionInDetailedFile, FieldsMeta.KbbPartnerSumCapital);
-                string KBBFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBDeposit, this.currentSectionInDetailedFile, FieldsMeta.KbbDepositCapital);
-                AddDataImportLogEntry(DataCheckType.Error, "ERR017 " + intraFieldHungarianName, string.Format(Messages.ERR017, intraFieldHungarianName, KBBFieldHungarianName), partnerDeposit.Key, partnerDeposit.Value.RowNum, null, $"{partnerDeposit.Value.DepositCapital}", $"{partnerDeposit.Value.PartnerSumCapital}");
+                string partnerFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBPartner, this.currentSectionInDetailedFile, FieldsMeta.KbbPartnerSumCapital);
+                string depositFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBDeposit, this.currentSectionInDetailedFile, FieldsMeta.KbbDepositCapital);
+                AddDataImportLogEntry(DataCheckType.Error, "ERR017 " + partnerFieldHungarianName, string.Format(Messages.ERR017, partnerFieldHungarianName, depositFieldHungarianName), partnerDeposit.Key, partnerDeposit.Value.RowNum, null, $"{partnerDeposit.Value.DepositCapital}", $"{partnerDeposit.Value.PartnerSumCapital}");
             }
 
             var kamatdifference = Math.Abs((partnerDeposit.Value.PartnerSumInterest.GetValueOrDefault() - partnerDeposit.Value.DepositInterest.GetValueOrDefault()));
             if ((kamatdifference > (decimal)5.00))
             {
-                string intraFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBPartner, this.currentSectionInDetailedFile, FieldsMeta.KbbPartnerSumInterest);
-                string KBBFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBDeposit, this.currentSectionInDetailedFile, FieldsMeta.KbbDepositInterest);
-                AddDataImportLogEntry(DataCheckType.Error, "ERR017 " + intraFieldHungarianName, string.Format(Messages.ERR017, intraFieldHungarianName, KBBFieldHungarianName), partnerDeposit.Key, partnerDeposit.Value.RowNum, null, $"{partnerDeposit.Value.DepositInterest}", $"{partnerDeposit.Value.PartnerSumInterest}");
+                string partnerFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBPartner, this.currentSectionInDetailedFile, FieldsMeta.KbbPartnerSumInterest);
+                string depositFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBDeposit, this.currentSectionInDetailedFile, FieldsMeta.KbbDepositInterest);
+                AddDataImportLogEntry(DataCheckType.Error, "ERR017 " + partnerFieldHungarianName, string.Format(Messages.ERR017, partnerFieldHungarianName, depositFieldHungarianName), partnerDeposit.Key, partnerDeposit.Value.RowNum, null, $"{partnerDeposit.Value.DepositInterest}", $"{partnerDeposit.Value.PartnerSumInterest}");
             }
 
             var masdifference = Math.Abs(partnerDeposit.Value.PartnerPenzmosasMiattiZaroltOsszeg.GetValueOrDefault() - partnerDeposit.Value.DepositPenzmosasMiattiZaroltOsszeg.GetValueOrDefault());
             if ((masdifference > (decimal)5.00))
             {
-                string intraFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBPartner, this.currentSectionInDetailedFile, FieldsMeta.KbbPartnerPenzmosasMiattiZaroltOsszeg);
-                string KBBFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBDeposit, this.currentSectionInDetailedFile, FieldsMeta.KbbDepositPenzmosasMiattiZaroltOsszeg);
-                AddDataImportLogEntry(DataCheckType.Error, "ERR017 " + intraFieldHungarianName, string.Format(Messages.ERR017, intraFieldHungarianName, KBBFieldHungarianName), partnerDeposit.Key, partnerDeposit.Value.RowNum, null, $"{partnerDeposit.Value.DepositPenzmosasMiattiZaroltOsszeg}", $"{partnerDeposit.Value.PartnerPenzmosasMiattiZaroltOsszeg}");
+                string partnerFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBPartner, this.currentSectionInDetailedFile, FieldsMeta.KbbPartnerPenzmosasMiattiZaroltOsszeg);
+                string depositFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBDeposit, this.currentSectionInDetailedFile, FieldsMeta.KbbDepositPenzmosasMiattiZaroltOsszeg);
+                AddDataImportLogEntry(DataCheckType.Error, "ERR017 " + partnerFieldHungarianName, string.Format(Messages.ERR017, partnerFieldHungarianName, depositFieldHungarianName), partnerDeposit.Key, partnerDeposit.Value.RowNum, null, $"{partnerDeposit.Value.DepositPenzmosasMiattiZaroltOsszeg}", $"{partnerDeposit.Value.PartnerPenzmosasMiattiZaroltOsszeg}");
             }
 
             var lhdifference = Math.Abs(partnerDeposit.Value.PartnerLakasceluHitelZaroltOsszeg.GetValueOrDefault() - partnerDeposit.Value.DepositLakasceluHitelZaroltOsszeg.GetValueOrDefault());
             if ((lhdifference > (decimal)5.00))
             {
-                string intraFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBPartner, this.currentSectionInDetailedFile, FieldsMeta.KbbPartnerSzerzodesesKotelezettsegFedezetenkentZaroltOsszeg);
-                string KBBFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBDeposit, this.currentSectionInDetailedFile, FieldsMeta.KbbDepositSzerzodesesKotelezettsegFedezetenkentZaroltOsszeg);
-                AddDataImportLogEntry(DataCheckType.Error, "ERR017 " + intraFieldHungarianName, string.Format(Messages.ERR017, intraFieldHungarianName, KBBFieldHungarianName), partnerDeposit.Key, partnerDeposit.Value.RowNum, null, $"{partnerDeposit.Value.DepositLakasceluHitelZaroltOsszeg}", $"{partnerDeposit.Value.PartnerLakasceluHitelZaroltOsszeg}");
+                string partnerFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBPartner, this.currentSectionInDetailedFile, FieldsMeta.KbbPartnerSzerzodesesKotelezettsegFedezetenkentZaroltOsszeg);
+                string depositFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBDeposit, this.currentSectionInDetailedFile, FieldsMeta.KbbDepositSzerzodesesKotelezettsegFedezetenkentZaroltOsszeg);
+                AddDataImportLogEntry(DataCheckType.Error, "ERR017 " + partnerFieldHungarianName, string.Format(Messages.ERR017, partnerFieldHungarianName, depositFieldHungarianName), partnerDeposit.Key, partnerDeposit.Value.RowNum, null, $"{partnerDeposit.Value.DepositLakasceluHitelZaroltOsszeg}", $"{partnerDeposit.Value.PartnerLakasceluHitelZaroltOsszeg}");
             }
 
             var egdifference = Math.Abs(partnerDeposit.Value.PartnerEgyebZaroltOsszeg.GetValueOrDefault() - partnerDeposit.Value.DepositEgyebZaroltOsszeg.GetValueOrDefault());
             if ((egdifference > (decimal)5.00))
             {
-                string intraFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBPartner, this.currentSectionInDetailedFile, FieldsMeta.KbbPartnerEgyebZaroltOsszeg);
-                string KBBFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBDeposit, this.currentSectionInDetailedFile, FieldsMeta.KbbDepositEgyebZaroltOsszeg);
-                AddDataImportLogEntry(DataCheckType.Error, "ERR017 " + intraFieldHungarianName, string.Format(Messages.ERR017, intraFieldHungarianName, KBBFieldHungarianName), partnerDeposit.Key, partnerDeposit.Value.RowNum, null, $"{partnerDeposit.Value.DepositEgyebZaroltOsszeg}", $"{partnerDeposit.Value.PartnerEgyebZaroltOsszeg}");
+                string partnerFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBPartner, this.currentSectionInDetailedFile, FieldsMeta.KbbPartnerEgyebZaroltOsszeg);
+                string depositFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBDeposit, this.currentSectionInDetailedFile, FieldsMeta.KbbDepositEgyebZaroltOsszeg);
+                AddDataImportLogEntry(DataCheckType.Error, "ERR017 " + partnerFieldHungarianName, string.Format(Messages.ERR017, partnerFieldHungarianName, depositFieldHungarianName), partnerDeposit.Key, partnerDeposit.Value.RowNum, null, $"{partnerDeposit.Value.DepositEgyebZaroltOsszeg}", $"{partnerDeposit.Value.PartnerEgyebZaroltOsszeg}");
             }
 
         }
@@ -1847,15 +1847,15 @@ namespace Torralix.StandardDataCheck
         /// </summary>
         private void CheckPartnerTaxIdentificationNumber()
         {
-            var startInvoiceId = productTypes.FirstOrDefault(w => w.Code == "S").Id;
+            var startAccountId = productTypes.FirstOrDefault(w => w.Code == "S").Id;
             foreach (var partner in this.complexCheckAttributesDir)
             {
-                if (!string.IsNullOrEmpty(partner.Value.PartnerTaxIdentifierNumber) && !partner.Value.Deposits.Any(a => a.ProductTypeId == startInvoiceId))
+                if (!string.IsNullOrEmpty(partner.Value.PartnerTaxIdentifierNumber) && !partner.Value.Deposits.Any(a => a.ProductTypeId == startAccountId))
                 {
                     AddDataImportLogEntry(DataCheckType.Warning, "WAR014", Messages.WAR014, partner.Value.KBB);
                 }
 
-                if (string.IsNullOrEmpty(partner.Value.PartnerTaxIdentifierNumber) && partner.Value.Deposits.Any(a => a.ProductTypeId == startInvoiceId))
+                if (string.IsNullOrEmpty(partner.Value.PartnerTaxIdentifierNumber) && partner.Value.Deposits.Any(a => a.ProductTypeId == startAccountId))
                 {
                     AddDataImportLogEntry(DataCheckType.Warning, "WAR017", Messages.WAR017, partner.Value.KBB);
                 }
@@ -2037,41 +2037,41 @@ namespace Torralix.StandardDataCheck
             var tokedifferenceAll = Math.Abs(partnerSumCapital - depositSumCapital);
             if ((tokedifferenceAll > (decimal)25.0))
             {
-                string intraFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBPartner, this.currentSectionInDetailedFile, FieldsMeta.KbbPartnerSumCapital);
-                string KBBFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBDeposit, this.currentSectionInDetailedFile, FieldsMeta.KbbDepositCapital);
-                AddDataImportLogEntry(DataCheckType.Error, "ERR016 " + intraFieldHungarianName, string.Format(Messages.ERR016, intraFieldHungarianName, KBBFieldHungarianName), "", null, null, $"{depositSumCapital}", $"{partnerSumCapital}");
+                string partnerFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBPartner, this.currentSectionInDetailedFile, FieldsMeta.KbbPartnerSumCapital);
+                string depositFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBDeposit, this.currentSectionInDetailedFile, FieldsMeta.KbbDepositCapital);
+                AddDataImportLogEntry(DataCheckType.Error, "ERR016 " + partnerFieldHungarianName, string.Format(Messages.ERR016, partnerFieldHungarianName, depositFieldHungarianName), "", null, null, $"{depositSumCapital}", $"{partnerSumCapital}");
             }
 
             var kamatdifferenceAll = Math.Abs((partnerSumInterest - depositSumInterest));
             if ((kamatdifferenceAll > (decimal)25.00))
             {
-                string intraFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBPartner, this.currentSectionInDetailedFile, FieldsMeta.KbbPartnerSumInterest);
-                string KBBFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBDeposit, this.currentSectionInDetailedFile, FieldsMeta.KbbDepositInterest);
-                AddDataImportLogEntry(DataCheckType.Error, "ERR016 " + intraFieldHungarianName, string.Format(Messages.ERR016, intraFieldHungarianName, KBBFieldHungarianName), "", null, null, $"{depositSumInterest}", $"{partnerSumInterest}");
+                string partnerFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBPartner, this.currentSectionInDetailedFile, FieldsMeta.KbbPartnerSumInterest);
+                string depositFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBDeposit, this.currentSectionInDetailedFile, FieldsMeta.KbbDepositInterest);
+                AddDataImportLogEntry(DataCheckType.Error, "ERR016 " + partnerFieldHungarianName, string.Format(Messages.ERR016, partnerFieldHungarianName, depositFieldHungarianName), "", null, null, $"{depositSumInterest}", $"{partnerSumInterest}");
             }
 
             var masdifferenceAll = Math.Abs(partnerPenzmosasMiattiZaroltOsszeg - depositPenzmosasMiattiZaroltOsszeg);
             if ((masdifferenceAll > (decimal)25.00))
             {
-                string intraFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBPartner, this.currentSectionInDetailedFile, FieldsMeta.KbbPartnerPenzmosasMiattiZaroltOsszeg);
-                string KBBFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBDeposit, this.currentSectionInDetailedFile, FieldsMeta.KbbDepositPenzmosasMiattiZaroltOsszeg);
-                AddDataImportLogEntry(DataCheckType.Error, "ERR016 " + intraFieldHungarianName, string.Format(Messages.ERR016, intraFieldHungarianName, KBBFieldHungarianName), "", null, null, $"{depositPenzmosasMiattiZaroltOsszeg}", $"{partnerPenzmosasMiattiZaroltOsszeg}");
+                string partnerFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBPartner, this.currentSectionInDetailedFile, FieldsMeta.KbbPartnerPenzmosasMiattiZaroltOsszeg);
+                string depositFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBDeposit, this.currentSectionInDetailedFile, FieldsMeta.KbbDepositPenzmosasMiattiZaroltOsszeg);
+                AddDataImportLogEntry(DataCheckType.Error, "ERR016 " + partnerFieldHungarianName, string.Format(Messages.ERR016, partnerFieldHungarianName, depositFieldHungarianName), "", null, null, $"{depositPenzmosasMiattiZaroltOsszeg}", $"{partnerPenzmosasMiattiZaroltOsszeg}");
             }
 
             var lhdifferenceAll = Math.Abs(partnerLakasceluHitelZaroltOsszeg - depositLakasceluHitelZaroltOsszeg);
             if ((lhdifferenceAll > (decimal)25.00))
             {
-                string intraFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBPartner, this.currentSectionInDetailedFile, FieldsMeta.KbbPartnerSzerzodesesKotelezettsegFedezetenkentZaroltOsszeg);
-                string KBBFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBDeposit, this.currentSectionInDetailedFile, FieldsMeta.KbbDepositSzerzodesesKotelezettsegFedezetenkentZaroltOsszeg);
-                AddDataImportLogEntry(DataCheckType.Error, "ERR016 " + intraFieldHungarianName, string.Format(Messages.ERR016, intraFieldHungarianName, KBBFieldHungarianName), "", null, null, $"{depositLakasceluHitelZaroltOsszeg}", $"{partnerLakasceluHitelZaroltOsszeg}");
+                string partnerFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBPartner, this.currentSectionInDetailedFile, FieldsMeta.KbbPartnerSzerzodesesKotelezettsegFedezetenkentZaroltOsszeg);
+                string depositFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBDeposit, this.currentSectionInDetailedFile, FieldsMeta.KbbDepositSzerzodesesKotelezettsegFedezetenkentZaroltOsszeg);
+                AddDataImportLogEntry(DataCheckType.Error, "ERR016 " + partnerFieldHungarianName, string.Format(Messages.ERR016, partnerFieldHungarianName, depositFieldHungarianName), "", null, null, $"{depositLakasceluHitelZaroltOsszeg}", $"{partnerLakasceluHitelZaroltOsszeg}");
             }
 
             var egdifferenceAll = Math.Abs(partnerEgyebZaroltOsszeg - depositEgyebZaroltOsszeg);
             if ((egdifferenceAll > (decimal)25.00))
             {
-                string intraFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBPartner, this.currentSectionInDetailedFile, FieldsMeta.KbbPartnerEgyebZaroltOsszeg);
-                string KBBFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBDeposit, this.currentSectionInDetailedFile, FieldsMeta.KbbDepositEgyebZaroltOsszeg);
-                AddDataImportLogEntry(DataCheckType.Error, "ERR016 " + intraFieldHungarianName, string.Format(Messages.ERR016, intraFieldHungarianName, KBBFieldHungarianName), "", null, null, $"{depositEgyebZaroltOsszeg}", $"{partnerEgyebZaroltOsszeg}");
+                string partnerFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBPartner, this.currentSectionInDetailedFile, FieldsMeta.KbbPartnerEgyebZaroltOsszeg);
+                string depositFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBDeposit, this.currentSectionInDetailedFile, FieldsMeta.KbbDepositEgyebZaroltOsszeg);
+                AddDataImportLogEntry(DataCheckType.Error, "ERR016 " + partnerFieldHungarianName, string.Format(Messages.ERR016, partnerFieldHungarianName, depositFieldHungarianName), "", null, null, $"{depositEgyebZaroltOsszeg}", $"{partnerEgyebZaroltOsszeg}");
             }
         }
 
