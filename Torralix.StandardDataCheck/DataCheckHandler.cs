@@ -173,26 +173,17 @@ namespace Torralix.StandardDataCheck
                 CheckHeader(inputRow);
                 inputRow = csvReader.GetNextRow();
 
-                ImportItem[] previousInputRow = inputRow;
-                // This counter is separate from the row number the reader appends to each row,
-                // which is what error entries use.
-                var lineInFile = 1;
-
                 while (inputRow != null)
                 {
-                    IEntity entity = null;
-
                     // Single-section layouts always use NotSet. Every field lookup below depends
                     // on this value.
                     currentSectionInDetailedFile = DetailedMetaSection.NotSet;
 
                     // The returned entity is not stored. Rows matter here only for the errors they
                     // log and, for partners and deposits, for the dictionary updates.
-                    entity = GetKbbEntity(inputRow);
+                    GetKbbEntity(inputRow);
 
-                    previousInputRow = inputRow;
                     inputRow = csvReader.GetNextRow();
-                    lineInFile++;
                 }
             }
 
@@ -239,7 +230,7 @@ namespace Torralix.StandardDataCheck
                     break;
 
                 default:
-                    throw new NotImplementedException($"File type is not implemented: {currentFileLoadType.ToString()}");
+                    throw new NotImplementedException($"File type is not implemented: {currentFileLoadType}");
             }
 
             return retVal;
@@ -265,7 +256,7 @@ namespace Torralix.StandardDataCheck
                     break;
 
                 default:
-                    throw new NotImplementedException($"File type is not implemented: {currentFileLoadType.ToString()}");
+                    throw new NotImplementedException($"File type is not implemented: {currentFileLoadType}");
             }
         }
 
@@ -573,7 +564,7 @@ namespace Torralix.StandardDataCheck
 
             // The KBB is registered only if it is non-empty and within the column width. Rows
             // outside that limit are left out of every cross-file check.
-            var maxKBBLength = this.FieldsMeta.Fields[FileLoadTypeEnum.KBBPartner][DetailedMetaSection.NotSet]["KBB"].MaxWidth;
+            var maxKBBLength = this.FieldsMeta.Fields[FileLoadTypeEnum.KBBPartner][DetailedMetaSection.NotSet][FieldsMeta.KbbPartnerKBB].MaxWidth;
             if (!string.IsNullOrEmpty(partner.KBB) && partner.KBB.Length <= maxKBBLength)
             {
                 // The first row with a given KBB wins. Later rows with the same KBB get ERR005 and
@@ -742,7 +733,7 @@ namespace Torralix.StandardDataCheck
 
             // Same registration rule as for partners. Deposits whose KBB is empty or too long are
             // not added to any totals.
-            var maxKBBLength = this.FieldsMeta.Fields[FileLoadTypeEnum.KBBDeposit][DetailedMetaSection.NotSet]["KBB"].MaxWidth;
+            var maxKBBLength = this.FieldsMeta.Fields[FileLoadTypeEnum.KBBDeposit][DetailedMetaSection.NotSet][FieldsMeta.KbbDepositKBB].MaxWidth;
             if (!string.IsNullOrEmpty(deposit.KBB) && deposit.KBB.Length <= maxKBBLength)
             {
                 // A deposit can only be added to a partner that was read earlier from the partner
@@ -1437,7 +1428,7 @@ namespace Torralix.StandardDataCheck
                 // present is checked for form.
                 if (!string.IsNullOrEmpty(partner.Zipcode) && !zipPattern.IsMatch(partner.Zipcode))
                 {
-                    AddDataImportLogEntry(DataCheckType.Error, $"ERR029", Messages.ERR029, partner.KBB, partner.RowInSourceFile, lineIndexZipcode + 1);
+                    AddDataImportLogEntry(DataCheckType.Error, "ERR029", Messages.ERR029, partner.KBB, partner.RowInSourceFile, lineIndexZipcode + 1);
                     retVal = false;
                 }
 
@@ -1553,7 +1544,6 @@ namespace Torralix.StandardDataCheck
             var lineIndexMegnevezes = this.FieldsMeta.GetFieldPositionBy(this.currentFileLoadType, this.currentSectionInDetailedFile, FieldsMeta.KbbPartnerDeduction);
 
             var companyTypeId = this.partnerTypes.FirstOrDefault(w => w.Code == "C").Id;
-            var freelancerTypeId = this.partnerSubTypes.FirstOrDefault(w => w.Code == "V").Id;
 
             // A null Deduction compares as not equal to 0, so it also counts as non-zero here.
             if (partner.TypeId == companyTypeId
@@ -1674,7 +1664,7 @@ namespace Torralix.StandardDataCheck
             if (this.countries.FirstOrDefault(c => c.Id == partner.Adoilletoseg)?.Code == "HU" && !string.IsNullOrEmpty(partner.Name) && partner.Name.Length < 6)
             {
                 var lineIndexMegnevezes = this.FieldsMeta.GetFieldPositionBy(this.currentFileLoadType, this.currentSectionInDetailedFile, FieldsMeta.KbbPartnerName);
-                AddDataImportLogEntry(DataCheckType.Warning, $"WAR006", Messages.WAR006, partner.KBB, partner.RowInSourceFile, lineIndexMegnevezes + 1, partner.Name);
+                AddDataImportLogEntry(DataCheckType.Warning, "WAR006", Messages.WAR006, partner.KBB, partner.RowInSourceFile, lineIndexMegnevezes + 1, partner.Name);
             }
         }
 
@@ -1746,7 +1736,7 @@ namespace Torralix.StandardDataCheck
 
             if (string.IsNullOrEmpty(inputRow[fieldIndex]))
             {
-                AddDataImportErrorLogEntry($"ERR026", string.Format(Messages.ERR026, fieldHungarianName, inputRow[fieldIndex]), inputRow, fieldIndex, null);
+                AddDataImportErrorLogEntry("ERR026", string.Format(Messages.ERR026, fieldHungarianName, inputRow[fieldIndex]), inputRow, fieldIndex, null);
             }
         }
 
@@ -1760,7 +1750,7 @@ namespace Torralix.StandardDataCheck
 
             if (string.IsNullOrEmpty(inputRow[fieldIndex]))
             {
-                AddDataImportErrorLogEntry($"ERR031", Messages.ERR031, inputRow, fieldIndex, null);
+                AddDataImportErrorLogEntry("ERR031", Messages.ERR031, inputRow, fieldIndex, null);
             }
         }
 
@@ -1800,7 +1790,7 @@ namespace Torralix.StandardDataCheck
 
             // Null totals count as 0 in this comparison.
             var tokedifference = Math.Abs(partnerDeposit.Value.PartnerSumCapital.GetValueOrDefault() - partnerDeposit.Value.DepositCapital.GetValueOrDefault());
-            if ((tokedifference > (decimal)5.00))
+            if (tokedifference > 5.00m)
             {
                 string partnerFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBPartner, this.currentSectionInDetailedFile, FieldsMeta.KbbPartnerSumCapital);
                 string depositFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBDeposit, this.currentSectionInDetailedFile, FieldsMeta.KbbDepositCapital);
@@ -1808,7 +1798,7 @@ namespace Torralix.StandardDataCheck
             }
 
             var kamatdifference = Math.Abs((partnerDeposit.Value.PartnerSumInterest.GetValueOrDefault() - partnerDeposit.Value.DepositInterest.GetValueOrDefault()));
-            if ((kamatdifference > (decimal)5.00))
+            if (kamatdifference > 5.00m)
             {
                 string partnerFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBPartner, this.currentSectionInDetailedFile, FieldsMeta.KbbPartnerSumInterest);
                 string depositFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBDeposit, this.currentSectionInDetailedFile, FieldsMeta.KbbDepositInterest);
@@ -1816,7 +1806,7 @@ namespace Torralix.StandardDataCheck
             }
 
             var masdifference = Math.Abs(partnerDeposit.Value.PartnerPenzmosasMiattiZaroltOsszeg.GetValueOrDefault() - partnerDeposit.Value.DepositPenzmosasMiattiZaroltOsszeg.GetValueOrDefault());
-            if ((masdifference > (decimal)5.00))
+            if (masdifference > 5.00m)
             {
                 string partnerFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBPartner, this.currentSectionInDetailedFile, FieldsMeta.KbbPartnerPenzmosasMiattiZaroltOsszeg);
                 string depositFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBDeposit, this.currentSectionInDetailedFile, FieldsMeta.KbbDepositPenzmosasMiattiZaroltOsszeg);
@@ -1824,7 +1814,7 @@ namespace Torralix.StandardDataCheck
             }
 
             var lhdifference = Math.Abs(partnerDeposit.Value.PartnerLakasceluHitelZaroltOsszeg.GetValueOrDefault() - partnerDeposit.Value.DepositLakasceluHitelZaroltOsszeg.GetValueOrDefault());
-            if ((lhdifference > (decimal)5.00))
+            if (lhdifference > 5.00m)
             {
                 string partnerFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBPartner, this.currentSectionInDetailedFile, FieldsMeta.KbbPartnerSzerzodesesKotelezettsegFedezetenkentZaroltOsszeg);
                 string depositFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBDeposit, this.currentSectionInDetailedFile, FieldsMeta.KbbDepositSzerzodesesKotelezettsegFedezetenkentZaroltOsszeg);
@@ -1832,7 +1822,7 @@ namespace Torralix.StandardDataCheck
             }
 
             var egdifference = Math.Abs(partnerDeposit.Value.PartnerEgyebZaroltOsszeg.GetValueOrDefault() - partnerDeposit.Value.DepositEgyebZaroltOsszeg.GetValueOrDefault());
-            if ((egdifference > (decimal)5.00))
+            if (egdifference > 5.00m)
             {
                 string partnerFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBPartner, this.currentSectionInDetailedFile, FieldsMeta.KbbPartnerEgyebZaroltOsszeg);
                 string depositFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBDeposit, this.currentSectionInDetailedFile, FieldsMeta.KbbDepositEgyebZaroltOsszeg);
@@ -2035,7 +2025,7 @@ namespace Torralix.StandardDataCheck
             }
 
             var tokedifferenceAll = Math.Abs(partnerSumCapital - depositSumCapital);
-            if ((tokedifferenceAll > (decimal)25.0))
+            if (tokedifferenceAll > 25.00m)
             {
                 string partnerFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBPartner, this.currentSectionInDetailedFile, FieldsMeta.KbbPartnerSumCapital);
                 string depositFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBDeposit, this.currentSectionInDetailedFile, FieldsMeta.KbbDepositCapital);
@@ -2043,7 +2033,7 @@ namespace Torralix.StandardDataCheck
             }
 
             var kamatdifferenceAll = Math.Abs((partnerSumInterest - depositSumInterest));
-            if ((kamatdifferenceAll > (decimal)25.00))
+            if (kamatdifferenceAll > 25.00m)
             {
                 string partnerFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBPartner, this.currentSectionInDetailedFile, FieldsMeta.KbbPartnerSumInterest);
                 string depositFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBDeposit, this.currentSectionInDetailedFile, FieldsMeta.KbbDepositInterest);
@@ -2051,7 +2041,7 @@ namespace Torralix.StandardDataCheck
             }
 
             var masdifferenceAll = Math.Abs(partnerPenzmosasMiattiZaroltOsszeg - depositPenzmosasMiattiZaroltOsszeg);
-            if ((masdifferenceAll > (decimal)25.00))
+            if (masdifferenceAll > 25.00m)
             {
                 string partnerFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBPartner, this.currentSectionInDetailedFile, FieldsMeta.KbbPartnerPenzmosasMiattiZaroltOsszeg);
                 string depositFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBDeposit, this.currentSectionInDetailedFile, FieldsMeta.KbbDepositPenzmosasMiattiZaroltOsszeg);
@@ -2059,7 +2049,7 @@ namespace Torralix.StandardDataCheck
             }
 
             var lhdifferenceAll = Math.Abs(partnerLakasceluHitelZaroltOsszeg - depositLakasceluHitelZaroltOsszeg);
-            if ((lhdifferenceAll > (decimal)25.00))
+            if (lhdifferenceAll > 25.00m)
             {
                 string partnerFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBPartner, this.currentSectionInDetailedFile, FieldsMeta.KbbPartnerSzerzodesesKotelezettsegFedezetenkentZaroltOsszeg);
                 string depositFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBDeposit, this.currentSectionInDetailedFile, FieldsMeta.KbbDepositSzerzodesesKotelezettsegFedezetenkentZaroltOsszeg);
@@ -2067,7 +2057,7 @@ namespace Torralix.StandardDataCheck
             }
 
             var egdifferenceAll = Math.Abs(partnerEgyebZaroltOsszeg - depositEgyebZaroltOsszeg);
-            if ((egdifferenceAll > (decimal)25.00))
+            if (egdifferenceAll > 25.00m)
             {
                 string partnerFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBPartner, this.currentSectionInDetailedFile, FieldsMeta.KbbPartnerEgyebZaroltOsszeg);
                 string depositFieldHungarianName = FieldsMeta.GetFieldHungarianNameBy(FileLoadTypeEnum.KBBDeposit, this.currentSectionInDetailedFile, FieldsMeta.KbbDepositEgyebZaroltOsszeg);

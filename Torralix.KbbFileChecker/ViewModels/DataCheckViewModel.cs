@@ -736,8 +736,7 @@ namespace Torralix.KbbFileChecker.ViewModels
 
             // Only the error CSV's file name is returned. The warning path is recorded in the
             // count rows.
-            var result = Path.GetFileName(errorCsvPath);
-            return result;
+            return Path.GetFileName(errorCsvPath);
         }
 
         private void GeneratePdfReport(FileInfo file)
